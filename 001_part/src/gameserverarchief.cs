@@ -5,7 +5,7 @@ public class gameserverarchief : MonoBehaviour
 {
 
     // Use this for initialization
-    void Start()
+    void Awake()
     {
         if (PlayGameServices.isSignedIn())
         {

@@ -73,7 +73,7 @@ public class Button : MonoBehaviour
 			}
 			
 			//UNITY REMOTE MOUSEUP fAILSAFE
-			if(OS.platform == OS.Platform.Mobile && over && Input.touchCount == 0){
+			if(OS.platform == PLATFORM.ANDROID && over && Input.touchCount == 0){
 				over = false;
 				OnOut();
 			}

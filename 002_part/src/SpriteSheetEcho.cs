@@ -33,7 +33,7 @@ public class SpriteSheetEcho : MonoBehaviour
         // Starting x past the last column makes the first NextFrame wrap to column 0 of the top
         // row.
         offset.x = cellsX;
-        offset.y = cellsX - 1;
+        offset.y = cellsX;
         
         mat.SetVector("_echoUV", new Vector4(offset.x,offset.y,0,0));
         

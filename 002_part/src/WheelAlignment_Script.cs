@@ -16,6 +16,7 @@ public class WheelAlignment_Script : MonoBehaviour
 	public virtual void Awake () {
 		// The wheel stays frozen until StartCount re-enables it after 3.25 seconds.
 		enabled = false;
+		StartCoroutine(StartCount());
 	}
 	
 	public virtual IEnumerator StartCount () {

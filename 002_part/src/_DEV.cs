@@ -83,7 +83,7 @@ public class _DEV : MonoBehaviour
     public void SwitchShaders ()
     {
         // Only the Mac build swaps shaders; setting shader back to 0 does not restore them.
-        if (OS.platform == Platform.Mac)
+        if (Application.platform == RuntimePlatform.OSXPlayer)
         {
             Renderer[] level;
             Renderer l;
