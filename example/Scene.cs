@@ -249,12 +249,13 @@ public static class Scene
 		director.pup = pup;
 		director.cam = follow;
 		Menus menus = Obj("Menus", null).AddComponent<Menus>();
-		_DEV dev = Obj("DEV", null).AddComponent<_DEV>();
-		dev.land = land;
 
 		// The GUI: the HUD first, with the on-screen controls made after Player and Director.
 		HUD hud = Menu<HUD>("HUD");
 		Transform h = hud.transform;
+		// The developer tools sit in the HUD: Escape restarts a run, while on the title it quits.
+		_DEV dev = Obj("DEV", h).AddComponent<_DEV>();
+		dev.land = land;
 		hud.sfx_coin = Sound("CoinSound", h);
 		hud.txt_timer = Label("Timer", h, 0, 0.85f);
 		hud.txt_dist = Label("Distance", h, -0.8f, 0.85f);

@@ -32,8 +32,9 @@ public class CarControl : MonoBehaviour
 		transform.rotation = Quaternion.AngleAxis(yaw, Vector3.up) * transform.rotation;
 
 		rb.velocity = transform.forward * speed + new Vector3(0, rb.velocity.y, 0);
-		// Keys must be held: the flags are cleared each step; brakeInput shows the brake until the next step.
+		// Input must be held: it is cleared each step; brakeInput shows the brake until the next step.
 		brakeInput = down ? 1 : 0;
+		motorInput = 0;
 		up = down = left = right = false;
 	}
 }
