@@ -216,6 +216,9 @@ public static class Scene
 		van.AddComponent<Rigidbody>();
 		van.AddComponent<AISteer>();
 
+		// The on-screen wheel starts before Director resets it.
+		SteeringWheel wheel = Obj("SteeringWheel", null).AddComponent<SteeringWheel>();
+
 		// The player car with its three front triggers.
 		GameObject carGo = Obj("PlayerCar", null, -2.5f, RoadY + 0.54f, RoadStart);
 		carGo.layer = CarLayer;
@@ -278,7 +281,6 @@ public static class Scene
 		player.controlTypes = new[] { Controls("ControlsTilt", h), Controls("ControlsWheel", h), Controls("ControlsButtons", h) };
 		SwipeControl swipe = player.controlTypes[2].gameObject.AddComponent<SwipeControl>();
 		swipe.carcon = carControl;
-		SteeringWheel wheel = Obj("SteeringWheel", h).AddComponent<SteeringWheel>();
 		wheel.wheelGUI = Obj("WheelSprite", player.controlTypes[1].transform, -1.4f, -0.45f).transform;
 		wheel.NGUIWheel = wheel.wheelGUI.gameObject.AddComponent<UISprite>();
 		wheel.NGUIWheel.spriteName = "wheel";
