@@ -171,6 +171,8 @@ public class JobTests : GameTest
 		Run("wait 0.1");
 		Assert.Equal(2, Damage);
 		Assert.True(Player.dead);
+		Transform cam = Camera.main.transform;
+		Assert.True(Quaternion.Angle(Quaternion.LookRotation(Player.tf.position - cam.position, Vector3.up), cam.rotation) > 0.05f);
 		Assert.True(Car.glass.activeSelf);
 		Assert.Contains(Car.crash, c => c.isPlaying);
 		Assert.False(Menus.hud.gameObject.activeSelf);
