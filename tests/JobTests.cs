@@ -232,7 +232,12 @@ public class JobTests : GameTest
 		Assert.Contains("OpenURL http://www.example.com/house-ad/YOUR_BANNER_ID.", log.ToString());
 		Run("wait 5.1");
 		Assert.Equal(2, Regex.Matches(log.ToString(), "md.request.php").Count);
+		Assert.NotNull(Find("housead"));
 		Run("click Retry", "wait 0.05");
+		Assert.Null(Find("housead"));
+		Run("press UpArrow");
+		Director.dir.Die();
+		Run("wait 2.5", "click GameOverUpgrades", "wait 0.05");
 		Assert.Null(Find("housead"));
 	}
 

@@ -313,7 +313,6 @@ namespace UnityEngine
 
 		public static bool GetKey(KeyCode key) { return held.Contains(key); }
 		public static bool GetKeyDown(KeyCode key) { return held.Contains(key) && !before.Contains(key); }
-		public static bool GetKey(string name) { return GetKey(KeyByName(name)); }
 		public static bool GetKeyDown(string name) { return GetKeyDown(KeyByName(name)); }
 		public static float GetAxis(string name) { float v; return axes.TryGetValue(name, out v) ? v : 0; }
 		public static bool GetMouseButtonDown(int button) { return button == 0 && mouseHeld && !mouseBefore; }

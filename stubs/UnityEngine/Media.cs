@@ -79,7 +79,6 @@ namespace UnityEngine
 		public string text = "";
 		public byte[] bytes = new byte[0];
 		public string error;
-		public bool isDone = true;
 
 		public WWW(string url)
 		{
