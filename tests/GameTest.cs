@@ -52,6 +52,15 @@ public abstract class GameTest : IDisposable
 	protected static Player Car { get { return Director.dir.player; } }
 	protected static float Damage { get { return Director.dir.hud.damageBar.localScale.y; } }
 
+	/// <summary>Draws pickups until that type comes up, then drives through it.</summary>
+	protected static void Collect(PowerUp pup, int type)
+	{
+		Map.showHealth = type == 0;
+		do pup.GetPup(); while (!pup.pups[type].activeSelf);
+		pup.tf.position = Player.tf.position;
+		Program.Run("wait 0.05");
+	}
+
 	/// <summary>The car put on the spot, at the height it drives at.</summary>
 	protected static void Put(Vector3 at) { Player.tf.position = new Vector3(at.x, Player.tf.position.y, at.z); }
 }

@@ -145,15 +145,6 @@ public class JobTests : GameTest
 		Assert.False(PowerUp.multOn);
 	}
 
-	/// <summary>Draws pickups until that type comes up, then drives through it.</summary>
-	static void Collect(PowerUp pup, int type)
-	{
-		Map.showHealth = type == 0;
-		do pup.GetPup(); while (!pup.pups[type].activeSelf);
-		pup.tf.position = Player.tf.position;
-		Program.Run("wait 0.05");
-	}
-
 	[Fact]
 	public void OffRoadFillsTheDamageBarAndAFrontHitCrashes()
 	{

@@ -121,11 +121,7 @@ public class RuleTests : GameTest
 	{
 		StartRun();
 		Run("press UpArrow");
-		PowerUp pup = Director.dir.pup;
-		Map.showHealth = false;
-		do pup.GetPup(); while (!pup.pups[1].activeSelf);
-		pup.tf.position = Player.tf.position;
-		Run("wait 0.05");
+		Collect(Director.dir.pup, 1);
 		Coin[] coins = ((Coin[])Object.FindObjectsOfType(typeof(Coin))).OrderBy(c => c.wp).ToArray();
 		Coin near = coins[0], far = coins.Last();
 		Vector3 nearAt = near.tf.position, farAt = far.tf.position;
