@@ -87,7 +87,7 @@ public static class Program
 			}
 			else if (c is UILabel) Console.WriteLine("{0}: {1}", c.name, ((UILabel)c).text);
 			else if (c is UISprite) Console.WriteLine("{0} <{1}>", c.name, ((UISprite)c).spriteName);
-			else if (c is AudioSource && ((AudioSource)c).isPlaying) Console.WriteLine("{0} (playing)", c.name);
+			else if (c is AudioSource && ((AudioSource)c).isPlaying && !AudioListener.pause && AudioListener.volume > 0) Console.WriteLine("{0} (playing)", c.name);
 		}
 	}
 }

@@ -323,7 +323,8 @@ public static class Scene
 		title.tweenFreeway = Slide(Obj("LogoFreeway", title.transform, 0, 0.6f), 1, 0.255f);
 		title.tweenFrenzy = Tween<TweenScale>(Obj("LogoFrenzy", title.transform, 0, 0.45f), 0.3f);
 		title.tweenFrenzy.from = Vector3.zero;
-		title.buttons = new[] { Btn("Play", title.transform, 0, 0.1f, director.gameObject, "StartGame"), Btn("Options", title.transform, 0, -0.2f, title.gameObject, "OpenOptions"), Btn("Upgrades", title.transform, 0, -0.5f, title.gameObject, "OpenUpgrades") };
+		Transform tp = title.menu.transform;
+		title.buttons = new[] { Btn("Play", tp, 0, 0.1f, director.gameObject, "StartGame"), Btn("Options", tp, 0, -0.2f, title.gameObject, "OpenOptions"), Btn("Upgrades", tp, 0, -0.5f, title.gameObject, "OpenUpgrades") };
 		MenuController titleNav = title.gameObject.AddComponent<MenuController>();
 		titleNav.buttons = title.buttons;
 		titleNav.hl = Obj("TitleHighlight", title.transform).transform;

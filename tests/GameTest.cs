@@ -21,6 +21,7 @@ public abstract class GameTest : IDisposable
 		Input.acceleration = Vector3.zero;
 		Time.timeScale = 1;
 		AudioListener.volume = 1;
+		AudioListener.pause = false;
 		Application.quitRequested = false;
 		Moga.hasMoga = Moga.unplugged = Moga_ControllerManager.connected = false;
 		UnityEngine.Random.seed = 1;

@@ -10,7 +10,9 @@ public class JobTests : GameTest
 	public void StartUpShowsTheTitleAndEscapeQuits()
 	{
 		Boot();
-		Run("wait 3", "show");
+		Run("wait 2.5", "show");
+		Assert.DoesNotContain("[Play]", log.ToString());
+		Run("wait 1", "show");
 		Assert.Contains("[Play]", log.ToString());
 		Assert.Contains("[Options]", log.ToString());
 		Assert.Contains("[Upgrades]", log.ToString());
@@ -24,7 +26,7 @@ public class JobTests : GameTest
 	public void FirstRunPicksAControlSchemeThenLaterRunsSkipIt()
 	{
 		Boot();
-		Run("wait 3", "click Play");
+		Run("wait 3.5", "click Play");
 		Assert.True(Menus.controls.gameObject.activeSelf);
 		Run("click Wheel");
 		Assert.Equal(1, PlayerPrefs.GetInt("ControlType"));
@@ -258,11 +260,14 @@ public class JobTests : GameTest
 	public void OptionsMuteAndChooseControlsThenGoBack()
 	{
 		Boot(0);
-		Run("wait 3", "click Options", "click Sound");
+		Run("wait 3.5", "click Options", "click Sound");
 		Assert.Equal(0, AudioListener.volume);
 		Assert.True(AudioListener.pause);
-		Run("click Sound");
+		Run("show");
+		Assert.DoesNotContain("(playing)", log.ToString());
+		Run("click Sound", "show");
 		Assert.Equal(1, AudioListener.volume);
+		Assert.Contains("Music (playing)", log.ToString());
 		Run("click Controls");
 		Assert.True(Menus.controls.gameObject.activeSelf);
 		Run("click Buttons");
@@ -280,7 +285,7 @@ public class JobTests : GameTest
 	public void UpgradesAreBoughtWithBankedCoinsWhileTheyLast()
 	{
 		Boot(0, coins: 1600);
-		Run("wait 3", "click Upgrades");
+		Run("wait 3.5", "click Upgrades");
 		Assert.Equal("1600", Text("CoinTotal"));
 		Assert.Equal("500", Text("Price1"));
 		Run("click Buy1");
@@ -301,12 +306,12 @@ public class JobTests : GameTest
 	public void LikeRewardIsGivenOnceAndStaysHiddenAfterARestart()
 	{
 		Boot(0);
-		Run("wait 3", "click Upgrades", "click Like");
+		Run("wait 3.5", "click Upgrades", "click Like");
 		Assert.Equal(1000, PlayerData.coinTotal);
 		Assert.Contains("OpenURL https://www.facebook.com/ExampleStudio", log.ToString());
 		Assert.Null(Find("Like"));
 		Program.Start("Android");
-		Run("wait 3", "click Upgrades");
+		Run("wait 3.5", "click Upgrades");
 		Assert.Null(Find("Like"));
 		Assert.Equal("1000", Text("CoinTotal"));
 	}
@@ -315,7 +320,7 @@ public class JobTests : GameTest
 	public void BuyCoinsOpensTheStoreAndBackReturns()
 	{
 		Boot(0);
-		Run("wait 3", "click Upgrades", "click BuyCoins", "wait 0.05");
+		Run("wait 3.5", "click Upgrades", "click BuyCoins", "wait 0.05");
 		Assert.NotNull(Find("Back"));
 		Assert.Null(Find("Director"));
 		Run("click Back", "wait 0.05");

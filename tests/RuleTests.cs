@@ -27,7 +27,7 @@ public class RuleTests : GameTest
 	{
 		PlayerPrefs.SetInt("CurUpgrade2", 4);
 		Boot(0, coins: 8100);
-		Run("wait 3", "click Upgrades");
+		Run("wait 3.5", "click Upgrades");
 		Assert.Equal("8000", Text("Price2"));
 		Assert.Equal("Power-up time 100%", Text("Info2"));
 		Run("click Buy2");
@@ -35,7 +35,7 @@ public class RuleTests : GameTest
 		Assert.Null(Find("Buy2"));
 		Assert.Equal(100, PlayerData.coinTotal);
 		Program.Start("Android");
-		Run("wait 3", "click Upgrades");
+		Run("wait 3.5", "click Upgrades");
 		Assert.Equal("Fully upgraded", Text("Info2"));
 		Assert.Null(Find("Buy2"));
 	}
