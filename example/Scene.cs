@@ -5,7 +5,10 @@ using UnityEngine;
 public static class Scene
 {
 	const int UILayer = 5, CarLayer = 8, RoadLayer = 9;
-	const float RoadY = 17.4f, RoadStart = 50, RoadLength = 1203;
+	// The road's centre line goes round a rectangle, x 0 to Width and z Bottom to Top, the start line on its x = 0 side.
+	// Lane 1 is 890.6 long: 148 waypoints, each slot filled (890.6 / 6 is not whole); 148 mod 15 is 13, so coins stay
+	// on the lap; and the traffic's last placement in a lap lies past its end, so it starts over at 30.
+	const float RoadY = 17.4f, RoadStart = 50, Bottom = 20, Top = 300, Width = 160, Cut = 4;
 	static Transform gui;
 	static Camera guiCam;
 
@@ -109,6 +112,13 @@ public static class Scene
 		return type;
 	}
 
+	/// <summary>A lane's closed path, clockwise from the start line, d units outside the road's centre line, its corners cut.</summary>
+	static Vector3[] Lane(float d)
+	{
+		float x0 = -d, x1 = Width + d, z0 = Bottom - d, z1 = Top + d, y = RoadY + 8;
+		return new[] { new Vector3(x0, y, RoadStart), new Vector3(x0, y, z1 - Cut), new Vector3(x0 + Cut, y, z1), new Vector3(x1 - Cut, y, z1), new Vector3(x1, y, z1 - Cut), new Vector3(x1, y, z0 + Cut), new Vector3(x1 - Cut, y, z0), new Vector3(x0 + Cut, y, z0), new Vector3(x0, y, z0 + Cut), new Vector3(x0, y, RoadStart) };
+	}
+
 	static AudioSource Sound(string name, Transform parent) { return Obj(name, parent).AddComponent<AudioSource>(); }
 
 	static T Menu<T>(string name) where T : Menu, new() { return Obj(name, gui).AddComponent<T>(); }
@@ -143,20 +153,22 @@ public static class Scene
 		gui.gameObject.layer = UILayer;
 		guiCam = gui.gameObject.AddComponent<Camera>();
 
-		// The world: a straight two-lane road over the road collider, off-road ground on both sides.
+		// The world: a two-lane road round the rectangle, its four straights overlapping at the corners, over off-road
+		// ground that lies below the road surface, round the road and inside it.
 		Material vertexLit = Mat("Mobile/VertexLit (Only Directional Lights)");
 		GameObject land = Obj("Land", null);
-		GameObject road = Obj("Road", land.transform, 0, RoadY - 0.5f, RoadStart + RoadLength / 2);
-		road.layer = RoadLayer;
-		Box(road, 10, 1, RoadLength + 100);
-		Draw(road, vertexLit);
-		for (int side = -1; side <= 1; side += 2)
+		for (int i = 0; i < 4; i++)
 		{
-			GameObject ground = Obj(side < 0 ? "GroundLeft" : "GroundRight", land.transform, side * 30, RoadY - 0.5f, RoadStart + RoadLength / 2);
-			ground.tag = "OffRoad";
-			Box(ground, 50, 1, RoadLength + 100);
-			Draw(ground, vertexLit);
+			bool side = i < 2;
+			GameObject road = Obj("Road", land.transform, side ? i * Width : Width / 2, RoadY - 0.5f, side ? (Bottom + Top) / 2 : (i == 2 ? Bottom : Top));
+			road.layer = RoadLayer;
+			Box(road, side ? 10 : Width + 10, 1, side ? Top - Bottom + 10 : 10);
+			Draw(road, vertexLit);
 		}
+		GameObject ground = Obj("Ground", land.transform, Width / 2, RoadY - 1, (Bottom + Top) / 2);
+		ground.tag = "OffRoad";
+		Box(ground, Width + 100, 1, Top - Bottom + 100);
+		Draw(ground, vertexLit);
 		GameObject tree = Obj("Tree", land.transform, -12, RoadY + 3, RoadStart + 40);
 		tree.AddComponent<Billboard>().lockX = true;
 		Draw(tree, vertexLit);
@@ -170,9 +182,9 @@ public static class Scene
 		// The map: two lane splines, the waypoint prefab, the coin pool and the power-up.
 		Map map = Obj("Map", null).AddComponent<Map>();
 		map.trackPath1 = Obj("Track1", null).AddComponent<Spline>();
-		map.trackPath1.points = new[] { new Vector3(-2.5f, RoadY + 8, RoadStart), new Vector3(-2.5f, RoadY + 8, RoadStart + RoadLength) };
+		map.trackPath1.points = Lane(2.5f);
 		map.trackPath2 = Obj("Track2", null).AddComponent<Spline>();
-		map.trackPath2.points = new[] { new Vector3(2.5f, RoadY + 8, RoadStart), new Vector3(2.5f, RoadY + 8, RoadStart + RoadLength) };
+		map.trackPath2.points = Lane(-2.5f);
 		map.wayPoint = Engine.Prefab(() => Obj("WayPoint", null));
 		map.wayPointContainer1 = Obj("WayPoints1", null).transform;
 		map.wayPointContainer2 = Obj("WayPoints2", null).transform;

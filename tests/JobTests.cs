@@ -58,19 +58,24 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void EachWaypointPassedAddsOneAndTheCountWraps()
+	public void EachWaypointPassedAddsOneAndTheLoopGoesOn()
 	{
 		StartRun();
-		Run("hold UpArrow", "wait 3", "release UpArrow");
+		Run("hold UpArrow", "wait 3");
 		Assert.True(Score.dist > 5);
 		Assert.Equal(Player.curWP - 9, Score.dist);
 		Assert.Equal(Score.dist + "m", Text("Distance"));
-		Player.curWP = Map.wayPoints.Length - 1;
-		Put(Map.wayPoints[Player.curWP].position);
-		Run("wait 0.05");
-		Assert.Equal(0, Player.curWP);
-		Assert.Equal(15, Director.dir.map.lastWP);
+		// On the loop's last straight, driving on over the start line.
+		int last = Map.wayPoints.Length - 2, dist = Score.dist;
+		Player.curWP = last;
+		Put(Map.wayPoints[last].position);
+		Run("wait 1");
+		Assert.InRange(Player.curWP, 1, 15);
+		Assert.Equal(dist + 2 + Player.curWP, Score.dist);
+		Assert.Equal(Score.dist + "m", Text("Distance"));
 		Assert.False(Director.dir.map.looping);
+		Assert.Contains(ActiveCoins(), c => c.wp >= 15 && c.wp < 30);
+		Assert.Equal(Map.wayPoints1[30].position.z, Director.dir.map.car1.transform.position.z, 2);
 	}
 
 	[Fact]
