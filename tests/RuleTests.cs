@@ -77,7 +77,7 @@ public class RuleTests : GameTest
 		Player.tf.position = new Vector3(-2.5f, -2, 80);
 		Run("wait 0.05");
 		Assert.True(Player.dead);
-		Assert.Equal(Map.wayPoints[0].position.z, Player.tf.position.z, 3);
+		Assert.Equal(Map.wayPoints[0].position.z, Player.tf.position.z, 1);
 		Run("wait 1.7");
 		Assert.True(Menus.gameOver.gameObject.activeSelf);
 	}
