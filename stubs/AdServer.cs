@@ -5,6 +5,8 @@ public static class AdServer
 {
 	public const string Host = "adserver.example";
 	static int served;
+	/// <summary>Set by a test: the host answers nothing, as with no network.</summary>
+	public static bool down;
 
 	static string Param(Uri uri, string name)
 	{

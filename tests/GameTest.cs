@@ -23,6 +23,7 @@ public abstract class GameTest : IDisposable
 		AudioListener.volume = 1;
 		AudioListener.pause = false;
 		Application.quitRequested = false;
+		AdServer.down = false;
 		Moga.hasMoga = Moga.unplugged = Moga_ControllerManager.connected = false;
 		UnityEngine.Random.seed = 1;
 		PlayerPrefs.path = prefs;

@@ -240,6 +240,19 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
+	public void HouseAdWithTheServerDownShowsAndOpensNothing()
+	{
+		AdServer.down = true;
+		StartRun();
+		Run("press UpArrow");
+		Director.dir.Die();
+		Run("wait 2.5", "click Banner");
+		Assert.DoesNotContain("Exception", log.ToString());
+		Assert.DoesNotContain("OpenURL", log.ToString());
+		Assert.Null(Find("Banner").GetComponent<UITexture>().mainTexture);
+	}
+
+	[Fact]
 	public void PauseFreezesTheRunUntilResumeRetryOrTitle()
 	{
 		StartRun();

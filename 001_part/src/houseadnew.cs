@@ -46,6 +46,7 @@ public class houseadnew : UIButtonColor
         yield return www;
 
         string[] arr = www.text.Split(new string[] { "-vg-" }, System.StringSplitOptions.None);
+        if (arr.Length < 3) yield break;
 
         bannerurl = arr[1].ToString();
         www = new WWW(arr[2].ToString());
@@ -71,6 +72,7 @@ public class houseadnew : UIButtonColor
 
     IEnumerator makeclick()
     {
+        if (!loadedinfo) yield break;
         WWW www = new WWW(bannerurl + "&givelink=1");
         yield return www;
         Application.OpenURL(www.text);

@@ -83,7 +83,7 @@ namespace UnityEngine
 		public WWW(string url)
 		{
 			Uri uri;
-			if (Uri.TryCreate(url, UriKind.Absolute, out uri) && uri.Host == AdServer.Host) text = AdServer.Answer(uri, out bytes);
+			if (Uri.TryCreate(url, UriKind.Absolute, out uri) && uri.Host == AdServer.Host && !AdServer.down) text = AdServer.Answer(uri, out bytes);
 			else error = "Couldn't resolve host name";
 		}
 
