@@ -87,11 +87,21 @@ public class JobTests : GameTest
 		Put(coin.tf.position);
 		Run("wait 0.05");
 		Assert.Equal("1", Text("Coins"));
-		Assert.Equal(10, HUD.timer);
+		Assert.Equal(11, HUD.timer);
 		Assert.False(coin.gameObject.activeSelf);
+		HUD.timer = 9;
+		Director.dir.hud.GotCoin();
+		Director.dir.hud.GotCoin();
+		Assert.Equal(10, HUD.timer);
 		Player.curWP = 40;
 		Run("wait 0.05");
 		Assert.DoesNotContain(ActiveCoins(), c => c.wp < Player.curWP - Player.playerGap);
+		// The next cluster would start six waypoints before the end: it wraps to the start instead.
+		Player.curWP = Map.wayPoints.Length - 36;
+		Director.dir.map.lastWP = Map.wayPoints.Length - 21;
+		Run("wait 0.05");
+		Assert.True(Director.dir.map.looping);
+		Assert.DoesNotContain("Exception", log.ToString());
 	}
 
 	static Coin[] ActiveCoins() { return (Coin[])Object.FindObjectsOfType(typeof(Coin)); }
@@ -142,12 +152,16 @@ public class JobTests : GameTest
 		Collect(pup, 1);
 		Assert.True(PowerUp.magOn);
 		Assert.True(pup.overlayMag.activeSelf);
+		Run("wait 2");
+		Collect(pup, 1);
 		Collect(pup, 2);
 		Run("wait 0.05");
 		Assert.Equal("mult_4", Director.dir.hud.multSprite.spriteName);
 		Collect(pup, 3);
 		Assert.Equal("50", Text("Coins"));
-		Run("wait 6.1");
+		Run("wait 4");
+		Assert.True(PowerUp.magOn);
+		Run("wait 2.1");
 		Assert.False(PowerUp.magOn);
 		Assert.False(PowerUp.multOn);
 	}
@@ -195,6 +209,18 @@ public class JobTests : GameTest
 		Run("wait 1");
 		Assert.Equal(van.x, Find("Van").transform.position.x, 2);
 		Assert.True(Find("Van").transform.position.z > van.z + 5);
+		// Thirty ahead would be the last waypoint: the cars start over at 30.
+		Player.curWP = Map.wayPoints1.Length - 31;
+		Run("wait 0.05");
+		Assert.Equal(30, car1.currentWaypoint);
+		// The van goes on to the first waypoint after the last.
+		foreach (Transform wp in Map.wayPoints)
+		{
+			Find("Van").transform.position = wp.position;
+			Run("wait 0.0167");
+		}
+		Run("wait 0.05");
+		Assert.DoesNotContain("Exception", log.ToString());
 	}
 
 	[Fact]

@@ -140,10 +140,12 @@ public class RuleTests : GameTest
 			new[] { "tilt 0.5", "hold UpArrow" },
 			new[] { "hold UpArrow", "touch 0 133 200", "wait 0.1", "touch 0 233 133" },
 			new[] { "touch 1 740 96", "touch 0 150 96" },
+			// SwipeControl's right zone above the pad, the gas finger down after it.
+			new[] { "touch 0 150 200", "touch 1 740 96" },
 		};
-		for (int scheme = 0; scheme < 3; scheme++)
+		for (int scheme = 0; scheme < 4; scheme++)
 		{
-			StartRun(scheme);
+			StartRun(System.Math.Min(scheme, 2));
 			Vector3 start = Player.tf.position;
 			Run(schemes[scheme]);
 			Run("wait 1", "lift 0", "lift 1", "release UpArrow", "tilt 0", "wait 0.05");

@@ -79,7 +79,7 @@ public class AICar_Script : MonoBehaviour
 		
 		//set car in position
 		currentWaypoint = Player.curWP + carInterval;
-		if(currentWaypoint > Map.wayPoints1.Length || currentWaypoint > Player.curWP + 200) currentWaypoint = 30;
+		if(currentWaypoint >= wayPoints.Length - 1 || currentWaypoint > Player.curWP + 200) currentWaypoint = 30;
 		transform.position = wayPoints[currentWaypoint].position;
 		// Each car faces its travel direction: the next index on track 1, the previous one
 		// otherwise.

@@ -23,7 +23,7 @@ public class AISteer : MonoBehaviour
 		// Turns at most 20 degrees per second toward the waypoint's rotation, not toward its
 		// position.
 		transform.rotation = Quaternion.RotateTowards(transform.rotation, Map.wayPoints[nextWP].rotation, 20*Time.deltaTime);
-		if(Vector3.Distance(transform.position, Map.wayPoints[nextWP].position) <= 2f) nextWP++;
+		if(Vector3.Distance(transform.position, Map.wayPoints[nextWP].position) <= 2f) nextWP = (nextWP + 1) % Map.wayPoints.Length;
 		
 		// Velocity is replaced every frame with 6 units per second along the car's local forward
 		// axis.

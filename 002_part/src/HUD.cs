@@ -163,11 +163,9 @@ public class HUD: Menu {
 	}
 
 	public virtual void  GotCoin () {
-		// Each coin adds a second, but the timer is capped at 10, which is below the 12-second
-		// start.
-		timer++;
-		if (timer >= 10)
-				timer = 10;
+		// Each coin adds a second up to 10; above that (the 12-second start) the timer is kept.
+		if (timer < 10)
+				timer++;
 		sfx_coin.Play();
 		// The coin count goes up by the current multiplier, so at level 3 each coin adds 3.
 		Score.coins += 1 * multNum;

@@ -109,9 +109,9 @@ public class Map : MonoBehaviour {
 	}
 
 	public virtual void  UpdateCoins () {
-		// Wraps back to the start 5 waypoints before the end. Coins can reach lastWP+7 and the
+		// Wraps back to the start 8 waypoints before the end. Coins can reach lastWP+6 and the
 		// power-up lastWP+8.
-		if (lastWP >= wayPoints.Length - 5) {
+		if (lastWP >= wayPoints.Length - 8) {
 			lastWP = 0;
 			looping = true;
 		}
@@ -190,11 +190,11 @@ public class Map : MonoBehaviour {
 	}
 
 	public virtual void  BuildWayPoints (Spline _trackPath, int _pathNum) {
-		// With wpSpace 6 a 600-unit track gets 100 slots, and the loop fills 99 of them.
+		// With wpSpace 6 a 600-unit track gets 100 slots, and the loop fills them all.
 		Transform[] _lwp = new Transform[(int)(trackLength / wpSpace)];
 
 		int index;
-		for (index = 0; index < trackLength / wpSpace - 1; index++) {
+		for (index = 0; index < _lwp.Length; index++) {
 			GameObject newWP = (GameObject)Instantiate(wayPoint);
 			// This simplifies to index×6/trackLength, the spline fraction of this waypoint.
 			float temp = (trackLength - index * wpSpace - trackLength) / -trackLength;
@@ -220,8 +220,8 @@ public class Map : MonoBehaviour {
 			}
 		}
 
-		for (int i = 0; i < _lwp.Length - 1; i++) {
-			if (i == _lwp.Length)
+		for (int i = 0; i < _lwp.Length; i++) {
+			if (i == _lwp.Length - 1)
 				_lwp[i].LookAt(_lwp[0]);
 			else
 				_lwp[i].LookAt(_lwp[i + 1]);

@@ -186,7 +186,9 @@ public class PowerUp : MonoBehaviour
         magColorTween.ResetToBeginning ();
         magColorTween.PlayForward ();
         
-        // Ticks once a second after a one second delay; MagnetOn counts to magTime.
+        // Ticks once a second after a one second delay; MagnetOn counts to magTime. A magnet
+        // picked up while one is on restarts the ticks.
+        CancelInvoke ("MagnetOn");
         InvokeRepeating ("MagnetOn", 1, 1);
     }
     
@@ -228,6 +230,7 @@ public class PowerUp : MonoBehaviour
         multColorTween.ResetToBeginning ();
         multColorTween.PlayForward ();
 
+        CancelInvoke ("MultOn");
         InvokeRepeating ("MultOn", 1, 1);
     }
     

@@ -50,6 +50,10 @@ public class SwipeControl : MonoBehaviour
     // Check swipe
     public void CheckSwipe ()
     {
+        // Each touch in a zone and each pressed button sets its flag; the others stay clear.
+        carcon.left = false;
+        carcon.right = false;
+
         // Touch controls
         if (Input.touchCount > 0)
         {
@@ -70,11 +74,6 @@ public class SwipeControl : MonoBehaviour
                     if (touch.position.x > (Screen.width / 8) && touch.position.x < Screen.width / 8 * 2)
                     {
                         carcon.right = true;
-                    }
-                    else
-                    {
-                        carcon.left = false;
-                        carcon.right = false;
                     }
                 }
             }
@@ -105,7 +104,6 @@ public class SwipeControl : MonoBehaviour
             else
             {
                 right = false;
-                carcon.right = false;
             }    
         }
         
@@ -119,7 +117,6 @@ public class SwipeControl : MonoBehaviour
             else
             {
                 left = false;
-                carcon.left = false;
             }
         }
     }

@@ -5,12 +5,11 @@ public class _DEV : MonoBehaviour
 {
     private int shader;
 
-    public void FixedUpdate ()
+    public void Update ()
     {
         // Retry with Escape key
         if (Input.GetKeyDown ("escape"))
         {
-            // FixedUpdate may not run every frame, so a key press can be missed.
             Director.dir.SendMessage ("Retry");
         }
     }

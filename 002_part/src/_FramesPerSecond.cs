@@ -18,6 +18,8 @@ public class _FramesPerSecond : MonoBehaviour
      
     public void Update ()
     {
+        // While paused (time scale 0) no time passes and no frame rate is taken.
+        if (Time.deltaTime == 0) return;
         timeleft -= Time.deltaTime;
         // timeScale / deltaTime gives instant FPS; the average over the interval is shown, e.g. 30
         // frames at 1/60 s is 60.
